@@ -65,6 +65,7 @@ namespace MapCalc.Tests
 
         [Theory]
         [InlineData("aspect", "-1")]
+        [InlineData("flowdirection", "1")]
         [InlineData("hillshade", "180")]
         public void WindowTaskOnFlatGrid(string task, string inner)
         {
@@ -77,6 +78,14 @@ namespace MapCalc.Tests
             string grid = "ncols 3\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 5\nNODATA_value -9999\n101 92 85\n101 92 85\n101 91 84\n";
 
             Assert.Equal("-9999 92.6425 -9999", Run("aspect", grid)[7]);
+        }
+
+        [Fact]
+        public void HillshadeOfSteepSlopeAwayFromTheSunIsZero()
+        {
+            string grid = "ncols 3\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 10\nNODATA_value -9999\n1000 900 800\n900 800 700\n800 700 600\n";
+
+            Assert.Equal("-9999 0 -9999", Run("hillshade", grid)[7]);
         }
 
         [Fact]
@@ -141,6 +150,40 @@ namespace MapCalc.Tests
             });
 
             Assert.InRange(lines.Length, 1, 305);
+        }
+
+        [Fact]
+        public void BrowsePicksTheInputFile()
+        {
+            string input = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".asc");
+            File.WriteAllText(input, East);
+            using (Form1 form = new Form1())
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                int ticks = 0;
+                timer.Tick += (sender, e) =>
+                {
+                    // the open dialog: the path goes into its empty file name box, then Open; closed if it stays open
+                    Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (++ticks == 20) dialog.Close();
+                    if (ticks != 2) return;
+                    foreach (Control control in dialog.Controls)
+                    {
+                        if (control is ComboBox && control.Text == "") control.Text = input;
+                    }
+                    foreach (Control control in dialog.Controls)
+                    {
+                        if (control.Text == "Open") ((Button)control).PerformClick();
+                    }
+                };
+                form.Show();
+                timer.Start();
+
+                ((Button)form.Controls["button1"]).PerformClick();
+
+                Assert.Equal(input, form.Controls["AsciiFile1"].Text);
+                Assert.Equal(Path.GetFileNameWithoutExtension(input) + "_Calc.Asc", form.Controls["OutputFile"].Text);
+            }
         }
 
         [Fact]
