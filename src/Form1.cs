@@ -12,6 +12,7 @@ namespace AsciiCalculator
         public Form1()
         {
             InitializeComponent();
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
         }
 
         #region ArcGISProcessingLogic
@@ -109,7 +110,7 @@ namespace AsciiCalculator
                                         }
                                         else if (currentlineNO == headerLines + 2)
                                         {
-                                            string[] currInline = prevline.Trim().Split(' ');
+                                            string[] currInline = prevline.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                                             foreach (string s in currInline)
                                                 result += " " + novalues;
                                             w.WriteLine(result.Trim());
@@ -193,9 +194,9 @@ namespace AsciiCalculator
 
         string mapcalc3by3Win(string lin1, string lin2, string lin3, double cellsiz,string opration="+", double novalues = -9999)
         {
-            string[] l1 = lin1.Trim().Split(' ');
-            string[] l2 = lin2.Trim().Split(' ');
-            string[] l3 = lin3.Trim().Split(' ');
+            string[] l1 = lin1.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] l2 = lin2.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] l3 = lin3.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             double a = 0;
             double b = 0;
             double c = 0;

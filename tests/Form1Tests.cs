@@ -73,6 +73,38 @@ namespace MapCalc.Tests
         }
 
         [Fact]
+        public void WindowTaskReadsRowsWithSeveralSpaces()
+        {
+            string grid = Header + "10  20  30  40  50\n10 20  30 40  50\n10  20 30  40 50\n10 20 30 40 50\n10 20 30 40 50\n";
+
+            // an error box, if one comes, is closed so that the run ends
+            string[] lines = Run("slope", grid, form =>
+            {
+                Form last = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (last != form) last.Close();
+            });
+
+            Assert.Equal("-9999 -9999 -9999 -9999 -9999", lines[6]);
+            Assert.Equal("-9999 100 100 100 -9999", lines[7]);
+        }
+
+        [Fact]
+        public void WindowTaskKeepsDotDecimalsUnderCommaCulture()
+        {
+            string grid = "ncols 3\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 8\nNODATA_value -9999\n1.5 2.5 3.5\n1.5 2.5 3.5\n1.5 2.5 3.5\n";
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("-9999 12.5 -9999", Run("slope", grid)[7]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AspectOfArcGisExampleWindow()
         {
             string grid = "ncols 3\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 5\nNODATA_value -9999\n101 92 85\n101 92 85\n101 91 84\n";
