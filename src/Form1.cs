@@ -211,7 +211,6 @@ namespace AsciiCalculator
             double xy = -1;
             double aspect=-1;
             double slope = 0;
-            double aspect3=0;
             string result = novalues.ToString();
             int vC = l2.Length - 1;
 
@@ -392,7 +391,6 @@ namespace AsciiCalculator
         private void ProcessByLine(string operation)
         {
             string AsciiFile = this.AsciiFile1.Text;
-            string result = "";
             double novalues = -9999;
 
 
@@ -601,7 +599,6 @@ namespace AsciiCalculator
             string[] splitheaderline = line.Trim().Split(' ');
 
             string result = novalues.ToString();
-            int vC = splitheaderline.Length - 1;
             switch (opration)
             {
                 #region TryToFix
