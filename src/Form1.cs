@@ -234,11 +234,11 @@ namespace AsciiCalculator
 
                         if (a != novalues && b != novalues && c != novalues && d != novalues && e != novalues && f!= novalues && g != novalues && h != novalues && i != novalues)
                         {
-                            dzdy = Math.Pow(((c + 2 * f + i) - (a + 2 * d + g)) / (8 * cellsiz), 2);
+                            dzdx = Math.Pow(((c + 2 * f + i) - (a + 2 * d + g)) / (8 * cellsiz), 2);
 
-                            dzdx = Math.Pow(((g + 2 * h + i) - (a + 2 * b + c)) / (8 * cellsiz), 2);
+                            dzdy = Math.Pow(((g + 2 * h + i) - (a + 2 * b + c)) / (8 * cellsiz), 2);
 
-                            slope = 100 * Math.Round(Math.Sqrt(dzdy + dzdx), 6);
+                            slope = 100 * Math.Round(Math.Sqrt(dzdx + dzdy), 6);
 
                             result = result + " " + slope.ToString();
                         }
