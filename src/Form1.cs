@@ -596,7 +596,7 @@ namespace AsciiCalculator
 
         string mapCalcSingleLine(string line, double cellsiz, string opration, long currentlineNO, long Lines, long Cols, double novalues = -9999)
         {
-            string[] splitheaderline = line.Trim().Split(' ');
+            string[] splitline = line.Trim().Split(' ');
 
             string result = novalues.ToString();
             switch (opration)
@@ -605,7 +605,7 @@ namespace AsciiCalculator
 
                 case "TryToFix":
                     string result1 = "";
-                    foreach (string j in splitheaderline)
+                    foreach (string j in splitline)
                     {
 
                         double d;
@@ -637,14 +637,14 @@ namespace AsciiCalculator
 
                     if (line.StartsWith(" "))
                         result = "\nError:line No. " + currentlineNO + " starts with space.";
-                    if (splitheaderline.LongLength != Cols)
+                    if (splitline.LongLength != Cols)
                         result = "\nError:number of columns in line " + currentlineNO + " not mached with header.";
 
                     if (currentlineNO > Lines)
                         result = "\nError:number of raws is not mached with header.";
 
                     long count = 0;
-                    foreach (string j in splitheaderline)
+                    foreach (string j in splitline)
                     {
                         double d;
                          count++;
